@@ -61,13 +61,15 @@ public class Player : MonoBehaviour {
 			var bs = b.GetComponent<Bullet>();
 			b.transform.position = transform.Find("gun").position;
 			bs.color = color;
-			// The shot follows the player's facing, which is set from the previous frame's aim
-			// because the rotation below comes after this.
+			// The shot follows the player's facing, which is set from the last aim held before this
+			// frame because the rotation below comes after this.
 			bs.move = transform.right;
 			bullet_timeout = bullet_time;
 		}
 
-		transform.rotation = Quaternion.AngleAxis(Mathf.Rad2Deg * Mathf.Atan2(aim.y, aim.x), Vector3.forward);
+		if (aim.x != 0 || aim.y != 0) {
+			transform.rotation = Quaternion.AngleAxis(Mathf.Rad2Deg * Mathf.Atan2(aim.y, aim.x), Vector3.forward);
+		}
 
 		bullet_timeout -= Time.deltaTime;
 		if (bullet_timeout < 0) {

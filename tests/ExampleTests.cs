@@ -14,7 +14,7 @@ public class ExampleTests {
 	[Theory]
 	[InlineData("player1_lx=3 player1_ly=4 player1_ry=-1 player1_lc", "isangel color 2 health 3 velocity (3.00, 4.00) facing (0.00, -1.00)")]
 	[InlineData("player1_lc\nplayer1_rc", "angel color 0")]
-	[InlineData("player1_rc player1_ry=1\nplayer1_fire=1\nplayer1_fire=1", "color 1 hits 1 velocity (0.00, 6.00) facing (0.00, 1.00)", 1)]
+	[InlineData("player1_rc player1_ry=1\n\nplayer1_fire=1\nplayer1_fire=1", "color 1 hits 1 velocity (0.00, 6.00) facing (0.00, 1.00)", 1)]
 	[InlineData("player1_fire=1\nwall -1 0\n\n", "hits 0 velocity (-6.00, 0.00) facing (-1.00", 1)]
 	[InlineData("player1_fire=1\nwall -1 0\nwall 1 0", "")]
 	[InlineData("player1_fire=1\nstay player2", "isdevil color 0 health 3 velocity (0.00, 0.00)", 1)]
