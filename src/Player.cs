@@ -57,7 +57,7 @@ public class Player : MonoBehaviour {
 
 		if (fire > 0 && bullet_timeout <= 0) {
 			gun_anim.SetTrigger("shoot");
-			var b = (GameObject)Instantiate(bullet);
+			var b = Instantiate(bullet);
 			var bs = b.GetComponent<Bullet>();
 			b.transform.position = transform.Find("gun").position;
 			bs.color = color;
